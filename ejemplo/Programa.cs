@@ -40,7 +40,7 @@ Animator animador = pelota.AddComponent<Animator> ();
 Collider2D colisionador = pelota.AddComponent<Collider2D> ();
 RebotePiso piso = Poner<RebotePiso> ("Piso", 0, -1);
 piso.piso = piso.gameObject;
-piso.transform.localRotation = new Quaternion { z = 0.2f };
+piso.transform.localRotation = new Quaternion { z = System.MathF.Sin (0.1f), w = System.MathF.Cos (0.1f) };
 
 byte[] wav = File.ReadAllBytes (args [0]);
 int datos = wav.AsSpan ().IndexOf ("data"u8) + 8, frecuencia = System.BitConverter.ToInt32 (wav, 24);

@@ -18,16 +18,17 @@ public class RebotePiso : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D other) {
 		other.GetComponent<Animator> ().SetBool ("piso", true);
 
-		// fx keeps its previous value when z is exactly 0. With z = 0.2, fx = -6.
-		if (piso.transform.localRotation.z > 0) {
-			if( piso.transform.localRotation.z < 1.5707964f){
-				fx = -1 * piso.transform.localRotation.z * 30;
+		// The floor's tilt in radians; fx keeps its previous value when it is 0. Tilted by 0.2, fx = -6.
+		float angulo = 2 * Mathf.Atan (piso.transform.localRotation.z / piso.transform.localRotation.w);
+		if (angulo > 0) {
+			if( angulo < 1.5707964f){
+				fx = -1 * angulo * 30;
 				}
 				}
 
-				if (piso.transform.localRotation.z > -3) {
-			if( piso.transform.localRotation.z < 0){
-				fx = -1 * piso.transform.localRotation.z * 30;
+				if (angulo > -3) {
+			if( angulo < 0){
+				fx = -1 * angulo * 30;
 				}
 				}
 

@@ -110,6 +110,10 @@ namespace UnityEngine {
 		public static int Range (int minInclusive, int maxExclusive) => generator.Next (minInclusive, maxExclusive);
 	}
 
+	public static class Mathf {
+		public static float Atan (float f) => System.MathF.Atan (f);
+	}
+
 	public static class Input {
 		internal static int pressed = -1;
 

@@ -121,8 +121,8 @@ public class Pruebas {
 		Rigidbody2D cuerpo = Poner<Rigidbody2D> (0, 0);
 		Animator animador = cuerpo.gameObject.AddComponent<Animator> ();
 		Collider2D colisionador = cuerpo.gameObject.AddComponent<Collider2D> ();
-		foreach ((float z, float vx) in new[] { (0.2f, -6f), (-0.1f, 3f), (0f, 3f) }) {
-			piso.transform.localRotation = new Quaternion { z = z };
+		foreach ((float angulo, float vx) in new[] { (0.2f, -6f), (-0.1f, 3f), (0f, 3f) }) {
+			piso.transform.localRotation = new Quaternion { z = System.MathF.Sin (angulo / 2), w = System.MathF.Cos (angulo / 2) };
 			piso.gameObject.SendMessage ("OnTriggerEnter2D", colisionador);
 			Assert.Equal (new Vector3 (vx, 5, 0), cuerpo.velocity);
 		}
