@@ -9,7 +9,7 @@ public class GeneradorTiempoX : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (Example ());
+		StartCoroutine (GenerarCadaTiempo ());
 
 	}
 	
@@ -17,7 +17,7 @@ public class GeneradorTiempoX : MonoBehaviour {
 	void Update () {
 		
 	}
-	IEnumerator Example(){
+	IEnumerator GenerarCadaTiempo(){
 		while (true) {
 						// This loop only ends when the coroutine stops or the object is disabled
 						// or destroyed.
